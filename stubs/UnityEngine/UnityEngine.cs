@@ -53,7 +53,7 @@ namespace UnityEngine
         // Calls the method of that name, public or private, on every script of this object.
         public void SendMessage(string methodName)
         {
-            foreach (var script in components.OfType<MonoBehaviour>().ToList())
+            foreach (var script in components.OfType<MonoBehaviour>())
             {
                 script.GetType()
                     .GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)
