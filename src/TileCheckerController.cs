@@ -21,11 +21,12 @@ public class TileCheckerController : MonoBehaviour
     /// <summary>
     /// Turns the z rotation into a quarter-turn count 0..3 used as an index into sides. The +1
     /// absorbs angles read just under a multiple of 90, e.g. 269.99 truncates to 269, and (269 + 1)
-    /// / 90 = 3. Any rotation other than a multiple of 90 gives an unreliable index.
+    /// / 90 = 3, and the % 4 turns 359.99 into 0. Any rotation other than a multiple of 90 gives an
+    /// unreliable index.
     /// </summary>
     public int getTopSide()
     {
-        return(((int)this.gameObject.transform.rotation.eulerAngles.z+1)/90);
+        return((((int)this.gameObject.transform.rotation.eulerAngles.z+1)/90)%4);
     }
     public int getTopSideConnection()
     {

@@ -22,11 +22,11 @@ public class TilePlumberController : MonoBehaviour
 
     /// <summary>
     /// Maps the z rotation to 0..3 for indexing sides. The +1 absorbs float error below a multiple
-    /// of 90, e.g. 179.99 → 179, and (179 + 1) / 90 = 2.
+    /// of 90, e.g. 179.99 → 179, and (179 + 1) / 90 = 2; the % 4 turns 359.99 into 0.
     /// </summary>
     public int getTopSide()
     {
-        return(((int)this.gameObject.transform.rotation.eulerAngles.z+1)/90);
+        return((((int)this.gameObject.transform.rotation.eulerAngles.z+1)/90)%4);
     }
     public int getTopSideConnection()
     {
@@ -48,8 +48,7 @@ public class TilePlumberController : MonoBehaviour
     private void OnMouseDown()
     {
         // Rotation must come before the recompute so the new side layout is the one used. Each
-        // click adds 90 degrees, and eulerAngles.z keeps the angle in 0..360, so getTopSide stays
-        // within 0..3.
+        // click adds 90 degrees; getTopSide wraps the angle to 0..3.
         this.gameObject.transform.Rotate(0,0,90);
         GameObject.FindGameObjectWithTag("PlumberController").GetComponent<PlumberController>().EnergyProfiliate();
     }
