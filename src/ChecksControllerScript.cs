@@ -65,14 +65,14 @@ public class ChecksControllerScript : MonoBehaviour
         if(tiles[activeStartTile*4].GetComponent<TileCheckerController>().getLeftSideConnection() == 1)
         {
             tiles[activeStartTile*4].GetComponent<TileCheckerController>().changeActive();
-            ChekAdjastmentTiles(activeStartTile*4);
+            CheckAdjacentTiles(activeStartTile*4);
         }
 
     }
 
 
-    //checks if the tile adjastment tiles active as well
-    public bool ChekAdjastmentTiles(int tileNumber)
+    //checks if the tile's adjacent tiles are active as well
+    public bool CheckAdjacentTiles(int tileNumber)
     {
         // The log reads tiles[tileNumber] before the range check below, so an index outside 0..15
         // throws here instead of returning false.
@@ -86,7 +86,7 @@ public class ChecksControllerScript : MonoBehaviour
             && tiles[tileNumber-4].GetComponent<TileCheckerController>().getBottomSideConnection() == 1)
             {
             tiles[tileNumber-4].GetComponent<TileCheckerController>().changeActive();
-            ChekAdjastmentTiles(tileNumber-4);
+            CheckAdjacentTiles(tileNumber-4);
             }
         }
         else{
@@ -108,7 +108,7 @@ public class ChecksControllerScript : MonoBehaviour
             && tiles[tileNumber-1].GetComponent<TileCheckerController>().getRightSideConnection() == 1)
             {
             tiles[tileNumber-1].GetComponent<TileCheckerController>().changeActive();
-            ChekAdjastmentTiles(tileNumber-1);
+            CheckAdjacentTiles(tileNumber-1);
             }
         }
         // Column 3 tiles (3, 7, 11, 15) have no right neighbour; 3 + 1 = 4 would wrap to the next
@@ -120,7 +120,7 @@ public class ChecksControllerScript : MonoBehaviour
             && tiles[tileNumber+1].GetComponent<TileCheckerController>().getLeftSideConnection() == 1)
             {
             tiles[tileNumber+1].GetComponent<TileCheckerController>().changeActive();
-            ChekAdjastmentTiles(tileNumber+1);
+            CheckAdjacentTiles(tileNumber+1);
             }
         }
         else{
@@ -136,7 +136,7 @@ public class ChecksControllerScript : MonoBehaviour
             && tiles[tileNumber+4].GetComponent<TileCheckerController>().getTopSideConnection() == 1)
             {
             tiles[tileNumber+4].GetComponent<TileCheckerController>().changeActive();
-            ChekAdjastmentTiles(tileNumber+4);
+            CheckAdjacentTiles(tileNumber+4);
             }
         }
         else{

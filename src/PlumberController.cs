@@ -61,14 +61,14 @@ public class PlumberController : MonoBehaviour
         if(tiles[activeStartTile*4].GetComponent<TilePlumberController>().getLeftSideConnection() == 1)
         {
             tiles[activeStartTile*4].GetComponent<TilePlumberController>().changeActive();
-            ChekAdjastmentTiles(activeStartTile*4);
+            CheckAdjacentTiles(activeStartTile*4);
         }
 
     }
 
 
-    //checks if the tile adjastment tiles active as well
-    public bool ChekAdjastmentTiles(int tileNumber)
+    //checks if the tile's adjacent tiles are active as well
+    public bool CheckAdjacentTiles(int tileNumber)
     {
         // This log indexes tiles before the range check, so an index outside 0..15 throws here.
         Debug.Log("cheking adjustments for " + tiles[tileNumber].name);
@@ -81,7 +81,7 @@ public class PlumberController : MonoBehaviour
             && tiles[tileNumber-4].GetComponent<TilePlumberController>().getBottomSideConnection() == 1)
             {
             tiles[tileNumber-4].GetComponent<TilePlumberController>().changeActive();
-            ChekAdjastmentTiles(tileNumber-4);
+            CheckAdjacentTiles(tileNumber-4);
             }
         }
         else{
@@ -101,7 +101,7 @@ public class PlumberController : MonoBehaviour
             && tiles[tileNumber-1].GetComponent<TilePlumberController>().getRightSideConnection() == 1)
             {
             tiles[tileNumber-1].GetComponent<TilePlumberController>().changeActive();
-            ChekAdjastmentTiles(tileNumber-1);
+            CheckAdjacentTiles(tileNumber-1);
             }
         }
         // Skips the last column, where index + 1 would wrap into the next row.
@@ -112,7 +112,7 @@ public class PlumberController : MonoBehaviour
             && tiles[tileNumber+1].GetComponent<TilePlumberController>().getLeftSideConnection() == 1)
             {
             tiles[tileNumber+1].GetComponent<TilePlumberController>().changeActive();
-            ChekAdjastmentTiles(tileNumber+1);
+            CheckAdjacentTiles(tileNumber+1);
             }
         }
         else{
@@ -128,7 +128,7 @@ public class PlumberController : MonoBehaviour
             && tiles[tileNumber+4].GetComponent<TilePlumberController>().getTopSideConnection() == 1)
             {
             tiles[tileNumber+4].GetComponent<TilePlumberController>().changeActive();
-            ChekAdjastmentTiles(tileNumber+4);
+            CheckAdjacentTiles(tileNumber+4);
             }
         }
         else{
