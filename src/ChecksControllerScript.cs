@@ -27,7 +27,7 @@ public class ChecksControllerScript : MonoBehaviour
     /// Clears every tile and outlet, then floods power again from the active left source, so it can
     /// be called after any change to rebuild the lit state from scratch.
     /// </summary>
-    public void EnergyProfiliate()
+    public void PropagateEnergy()
     {
         foreach(var item in tiles)
         {

@@ -5,7 +5,7 @@ public class PlumberController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        EnergyProfiliate();
+        PropagateEnergy();
     }
 
     // Update is called once per frame
@@ -24,7 +24,7 @@ public class PlumberController : MonoBehaviour
     /// Clears every tile and outlet, then floods power again from the active left source; called
     /// from Start and after each tile rotation.
     /// </summary>
-    public void EnergyProfiliate()
+    public void PropagateEnergy()
     {
         foreach(var item in tiles)
         {

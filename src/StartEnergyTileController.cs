@@ -36,7 +36,7 @@ public class StartEnergyTileController : MonoBehaviour
             changeActive();
         }
         GameObject.FindGameObjectWithTag("CheckerController")
-            .GetComponent<ChecksControllerScript>().EnergyProfiliate();
+            .GetComponent<ChecksControllerScript>().PropagateEnergy();
     }
 
     public void ChangeSprite()

@@ -54,7 +54,7 @@ public class TileCheckerController : MonoBehaviour
     /// </summary>
     private void OnMouseDown()
     {
-        GameObject.FindGameObjectWithTag("CheckerController").GetComponent<ChecksControllerScript>().EnergyProfiliate();
+        GameObject.FindGameObjectWithTag("CheckerController").GetComponent<ChecksControllerScript>().PropagateEnergy();
     }
 
     public void ChangeSprite()

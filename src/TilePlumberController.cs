@@ -50,7 +50,7 @@ public class TilePlumberController : MonoBehaviour
         // Rotation must come before the recompute so the new side layout is the one used. Each
         // click adds 90 degrees; getTopSide wraps the angle to 0..3.
         this.gameObject.transform.Rotate(0,0,90);
-        GameObject.FindGameObjectWithTag("PlumberController").GetComponent<PlumberController>().EnergyProfiliate();
+        GameObject.FindGameObjectWithTag("PlumberController").GetComponent<PlumberController>().PropagateEnergy();
     }
 
     public void ChangeSprite()
